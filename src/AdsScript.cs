@@ -61,6 +61,7 @@ public class AdsScript : MonoBehaviour {
 
 	public void Heyzap(){
 		HZInterstitialAd.Show ();
+		HZInterstitialAd.Fetch ();
 	}
 
 	public void StartApp()

@@ -156,6 +156,9 @@ public class General : MonoBehaviour
 
 	public void RestartGame ()
 	{
+		// Plays this scene again through the loading scene; levelNumber is kept.
+		LoadingScript.leveltoload = Application.loadedLevel;
+		Application.LoadLevel (12);
 	}
 	public void MainMenu ()
 	{
@@ -165,6 +168,7 @@ public class General : MonoBehaviour
 	}
 	public void Resume ()
 	{
+		QuitGameNo ();
 	}
 
 

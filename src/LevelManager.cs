@@ -125,7 +125,7 @@ public class LevelManager : MonoBehaviour {
 			break;
 		case 8:
 			targetLabel.text = "TARGET : Run for 200.00 KMs";
-			if (targetDistance >= 500f) {
+			if (targetDistance >= 200f) {
 				General.levelComplete = true;
 				PlayerPrefs.SetInt ("DISTANCELV9", 1);
 				LeaderboardManager.ach8 = true;
@@ -133,7 +133,7 @@ public class LevelManager : MonoBehaviour {
 			break;
 		case 9:
 			targetLabel.text = "TARGET : Run for 400.00 KMs";
-			if (targetDistance >= 1000f) {
+			if (targetDistance >= 400f) {
 				General.levelComplete = true;
 				PlayerPrefs.SetInt ("DISTANCELV10", 1);
 				LeaderboardManager.ach9 = true;
@@ -142,7 +142,7 @@ public class LevelManager : MonoBehaviour {
 		case 10:
 			targetLabel.text = "TARGET : Run for 500.00 KMs";
 			// Last distance level, so there is no next level to unlock.
-			if (targetDistance >= 5000f) {
+			if (targetDistance >= 500f) {
 				General.levelComplete = true;
 				LeaderboardManager.ach10 = true;
 			}

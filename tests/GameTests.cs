@@ -49,6 +49,7 @@ public class GameTests
 		Assert.Equal ("admob: interstitial shown", Run ("click AdsScript.AdmobInter").Trim ());
 		Assert.Equal ("Unity Ads: ad shown", Run ("click AdsScript.Unity").Trim ());
 		Assert.Equal ("Heyzap: interstitial shown", Run ("click AdsScript.Heyzap").Trim ());
+		Assert.Equal ("Heyzap: interstitial shown", Run ("click AdsScript.Heyzap").Trim ());
 		Assert.Equal ("StartApp: ad shown", Run ("click AdsScript.StartApp").Trim ());
 		Assert.Equal ("AppLovin: interstitial shown", Run ("click AdsScript.Applovin").Trim ());
 	}
@@ -83,9 +84,11 @@ public class GameTests
 		Run ("key Escape", "frames 1");
 		Assert.Equal (0f, Time.timeScale);
 		Assert.True (general.quitPanel.activeSelf);
-		Run ("click General.QuitGameNo");
-		Assert.Equal (1f, Time.timeScale);
-		Assert.False (general.quitPanel.activeSelf);
+		foreach (string button in new[] { "QuitGameNo", "Resume" }) {
+			Run ("key Escape", "frames 1", "click General." + button);
+			Assert.Equal (1f, Time.timeScale);
+			Assert.False (general.quitPanel.activeSelf);
+		}
 		Run ("click General.QuitGameYes");
 		Assert.True (Engine.quit);
 	}
@@ -151,8 +154,20 @@ public class GameTests
 		Assert.Equal (0, Application.loadedLevel);
 	}
 
+	[Fact]
+	public void RestartGame_plays_the_same_scene_and_level_again_through_loading ()
+	{
+		Play (14, 5);
+		Run ("click General.RestartGame", "frames 1");
+		Assert.Equal (12, Application.loadedLevel);
+		Run ("frames 201");
+		Assert.Equal (14, Application.loadedLevel);
+		Assert.Equal (5, LevelManager.levelNumber);
+	}
+
 	[Theory]
 	[InlineData (1, "drive 4.9 0 0 0", "drive 5 0 0 0", "DISTANCELV2", "ach1")]
+	[InlineData (8, "drive 199 0 0 0", "drive 200 0 0 0", "DISTANCELV9", "ach8")]
 	[InlineData (11, "drive 0 79 0 0", "drive 0 80 0 0", "SPEEDLV2", "ach31")]
 	[InlineData (21, "drive 0 0 999 0", "drive 0 0 1000 0", "SCORELV2", "ach21")]
 	[InlineData (31, "drive 0 0 0 4", "drive 0 0 0 5", "OVERTAKELV2", "ach11")]
