@@ -57,6 +57,11 @@ public class LevelManager : MonoBehaviour {
 		// frame's text. On the first frame it shows the scene's original text.
 		targetLabel2.text = targetLabel.text;
 
+		// Until the player appears there is no run to copy or check.
+		if (!handler) {
+			return;
+		}
+
 		targetcloseCalls = handler.nearMisses;
 		targetspeed = handler.speed;
 		targetDistance = handler.distance;
