@@ -168,6 +168,8 @@ public class GameTests
 	[Theory]
 	[InlineData (1, "drive 4.9 0 0 0", "drive 5 0 0 0", "DISTANCELV2", "ach1")]
 	[InlineData (8, "drive 199 0 0 0", "drive 200 0 0 0", "DISTANCELV9", "ach8")]
+	[InlineData (9, "drive 399 0 0 0", "drive 400 0 0 0", "DISTANCELV10", "ach9")]
+	[InlineData (10, "drive 499 0 0 0", "drive 500 0 0 0", null, "ach10")]
 	[InlineData (11, "drive 0 79 0 0", "drive 0 80 0 0", "SPEEDLV2", "ach31")]
 	[InlineData (21, "drive 0 0 999 0", "drive 0 0 1000 0", "SCORELV2", "ach21")]
 	[InlineData (31, "drive 0 0 0 4", "drive 0 0 0 5", "OVERTAKELV2", "ach11")]
@@ -178,7 +180,9 @@ public class GameTests
 		Assert.False (General.levelComplete);
 		Run (atGoal, "frames 1");
 		Assert.True (General.levelComplete);
-		Assert.Equal (1, PlayerPrefs.GetInt (key));
+		if (key != null) {
+			Assert.Equal (1, PlayerPrefs.GetInt (key));
+		}
 		Assert.True ((bool)typeof (LeaderboardManager).GetField (achievement).GetValue (null));
 	}
 
